@@ -225,12 +225,17 @@ namespace SpreedSheet
         /// <summary>
         /// Searches the rest of the current row after foundCol, then later rows from column 1.
         /// There is no wrap to the top, so past the last match the style is reset. It uses
-        /// searchString1 as set by OK.
+        /// searchString1 as set by OK, or the typed text while no OK has set it.
         /// </summary>
         private void fndNxt_Click_1(object sender, EventArgs e)
         {
             int i, j;
             bool isNotFound = true;
+
+            if (searchString1 == null)
+            {
+                searchString1 = srchStringBox.Text;
+            }
 
             // When the last match is in the last column, nothing is left in that row, so the
             // search goes straight to the next row.

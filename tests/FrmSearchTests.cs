@@ -122,6 +122,13 @@ namespace Tests
         [Fact]
         public void FindNextMovesToTheNextMatchAndPaintsBackPastTheLast()
         {
+            // As in a new session, where no OK has set the search text yet.
+            frmsearch.searchString1 = null;
+            frmsearch.foundRow = 0;
+            frmsearch.foundCol = 0;
+            RunDialog(Search("apple", "fndNxt"));
+            AssertCurrentCell(0, 1, Color.Blue);
+
             RunDialog(Search("apple", "OKbtn", "fndNxt"));
             AssertCurrentCell(0, 3, Color.Blue);
 
