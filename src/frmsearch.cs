@@ -178,8 +178,7 @@ namespace SpreedSheet
                             dgSheet.Row = i;
                             dgSheet.Col = j;
                             C1.Win.C1TrueDBGrid.Style s = new C1.Win.C1TrueDBGrid.Style();
-                            Font fnt = new Font(s.Font, FontStyle.Bold);
-                            s.Font = fnt;
+                            s.Font = new Font(s.Font, FontStyle.Bold);
                             s.ForeColor = Color.White;
                             s.BackColor = Color.Blue;
                             dgSheet.AddCellStyle(C1.Win.C1TrueDBGrid.CellStyleFlag.CurrentCell, s);
@@ -195,8 +194,7 @@ namespace SpreedSheet
             if (isOriginalColor)
             {
                 C1.Win.C1TrueDBGrid.Style s = new C1.Win.C1TrueDBGrid.Style();
-                Font fnt = new Font(s.Font, FontStyle.Regular);
-                s.Font = fnt;
+                s.Font = new Font(s.Font, FontStyle.Regular);
                 s.ForeColor = Color.Black;
                 s.BackColor = Color.LavenderBlush;
                 dgSheet.AddCellStyle(C1.Win.C1TrueDBGrid.CellStyleFlag.CurrentCell, s);
@@ -208,8 +206,7 @@ namespace SpreedSheet
             if (isOriginalColor)
             {
                 C1.Win.C1TrueDBGrid.Style s = new C1.Win.C1TrueDBGrid.Style();
-                Font fnt = new Font(s.Font, FontStyle.Regular);
-                s.Font = fnt;
+                s.Font = new Font(s.Font, FontStyle.Regular);
                 s.ForeColor = Color.Black;
                 s.BackColor = Color.LavenderBlush;
                 dgSheet.AddCellStyle(C1.Win.C1TrueDBGrid.CellStyleFlag.CurrentCell, s);
@@ -253,8 +250,7 @@ namespace SpreedSheet
                             dgSheet.Row = i;
                             dgSheet.Col = j;
                             C1.Win.C1TrueDBGrid.Style s = new C1.Win.C1TrueDBGrid.Style();
-                            Font fnt = new Font(s.Font, FontStyle.Bold);
-                            s.Font = fnt;
+                            s.Font = new Font(s.Font, FontStyle.Bold);
                             s.ForeColor = Color.White;
                             s.BackColor = Color.Blue;
                             dgSheet.AddCellStyle(C1.Win.C1TrueDBGrid.CellStyleFlag.CurrentCell, s);
@@ -276,8 +272,7 @@ namespace SpreedSheet
                         dgSheet.Row = i;
                         dgSheet.Col = j;
                         C1.Win.C1TrueDBGrid.Style s = new C1.Win.C1TrueDBGrid.Style();
-                        Font fnt = new Font(s.Font, FontStyle.Bold);
-                        s.Font = fnt;
+                        s.Font = new Font(s.Font, FontStyle.Bold);
                         s.ForeColor = Color.White;
                         s.BackColor = Color.Blue;
                         dgSheet.AddCellStyle(C1.Win.C1TrueDBGrid.CellStyleFlag.CurrentCell, s);
@@ -291,8 +286,7 @@ namespace SpreedSheet
             if (isNotFound)
             {
                 C1.Win.C1TrueDBGrid.Style s = new C1.Win.C1TrueDBGrid.Style();
-                Font fnt = new Font(s.Font, FontStyle.Regular);
-                s.Font = fnt;
+                s.Font = new Font(s.Font, FontStyle.Regular);
                 s.ForeColor = Color.Black;
                 s.BackColor = Color.LavenderBlush;
                 dgSheet.AddCellStyle(C1.Win.C1TrueDBGrid.CellStyleFlag.CurrentCell, s);
